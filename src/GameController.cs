@@ -70,6 +70,59 @@ public class GameController : MonoBehaviour {
 
 
 
+	// Update is called once per frame
+	public virtual void Update () {
+
+		switch(thePlayState){
+
+		case 1:
+			scoreTimer+=Time.deltaTime;
+
+			// A crossing passes the current sequence; the recording is then replayed in the next
+			// one, to see whether those moves avoid harm there too.
+			if(gotAcross){
+				timeChooserState[timeChooser]=true;
+				(theEventCreator.GetComponent(typeof(EventCreator))as EventCreator).Clear();
+
+				if(timeChooserState[0]&&timeChooserState[1]&&timeChooserState[2])thePlayState=2;
+				else{
+					timeChooser=(timeChooser+1)%3;
+					SetTimeChooser(timeChooser);
+					//replay//2
+					SetTheStyle(2);
+				}
+			}
+
+			// A death fails the recording that earned the passes.
+			if(gotDied){
+				thePlayState=0;
+				for (var i=0;i<timeChooserState.Length;i++)timeChooserState[i]=false;
+			}
+			break;
+
+		case 0:
+			// Restarts the current sequence: player, eye and recording back at the start.
+			if(Input.anyKey){
+				(theEventCreator.GetComponent(typeof(EventCreator))as EventCreator).Clear();
+				SetTimeChooser(timeChooser);
+				//reset//0
+				SetTheStyle(0);
+				thePlayState=1;
+			}
+			break;
+
+		case 2:
+			if(Input.anyKey)Application.LoadLevel(Application.loadedLevel);
+			break;
+		}
+
+		// A flag raised while not playing changes nothing.
+		gotAcross=false;
+		gotDied=false;
+	}
+
+
+
 	public virtual void SetTimeChooser(int theValue){
 
 		(theTimeController.GetComponent(typeof(TimeController))as TimeController).StartTime(theValue);
