@@ -329,6 +329,7 @@ public class GUIController : MonoBehaviour {
 			else if(Input.GetKeyDown(KeyCode.R)){
 
 				// Reloads the current scene, so all state resets including the title fade.
+				if(ifPause)Time.timeScale=1;
 				Application.LoadLevel(Application.loadedLevel);
 			}
 			
@@ -337,6 +338,7 @@ public class GUIController : MonoBehaviour {
 			else if(Input.GetKeyDown(KeyCode.Q)){
 				// Quitting is skipped on the web player, where the quit label is also hidden.
 				if(!Application.isWebPlayer)status=4;
+				if(status==4&&ifPause)Time.timeScale=1;
 				
 			}
 			
