@@ -197,8 +197,12 @@ public static class Engine {
 
 	// The host reports that two objects' colliders met: each side's scripts get OnTriggerEnter.
 	public static void Touch(GameObject a, GameObject b) {
-		foreach (var s in a.components.OfType<MonoBehaviour>().ToList()) Call(s, "OnTriggerEnter", b.GetComponent(typeof(Collider)));
-		foreach (var s in b.components.OfType<MonoBehaviour>().ToList()) Call(s, "OnTriggerEnter", a.GetComponent(typeof(Collider)));
+		Enter(a, b);
+		Enter(b, a);
+	}
+
+	static void Enter(GameObject o, GameObject other) {
+		foreach (var s in o.components.OfType<MonoBehaviour>().ToList()) Call(s, "OnTriggerEnter", other.GetComponent(typeof(Collider)));
 	}
 
 	// The scripts declare these methods as their own, so they are found by name, as the engine does.
