@@ -201,11 +201,12 @@ public class PersonHistoryRecord : MonoBehaviour {
 
 
 	/// <summary>
-	/// Resets the time controller clock along with the playback index so both restart together.
+	/// Sets the time controller clock to the recorder's, where the sequence starts, and resets the
+	/// playback index so both restart together.
 	/// </summary>
 	public virtual void SetStyle(int theValue){
 
-		(theTimeController.GetComponent(typeof(TimeController))as TimeController).timer=0;
+		(theTimeController.GetComponent(typeof(TimeController))as TimeController).timer=theTimer;
 		timePoint=0;
 		playingState=theValue;
 		
