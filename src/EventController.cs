@@ -17,11 +17,10 @@ public class EventController : MonoBehaviour {
 	// Update is called once per frame
 	public virtual void Update () {
 
-		bool temp = true;
 		// Each raised flag is passed on once and then lowered, so an event fires on one frame
 		// only.
 		for(var i=0;i<eventState.Length;i++){
-			if(eventState[i]==temp){
+			if(eventState[i]){
 			GetLive(i);
 			eventState[i]=false;
 			}
@@ -38,10 +37,7 @@ public class EventController : MonoBehaviour {
 	/// </summary>
 	public virtual void GetLive(int theValue){
 
-		int theInt;
-		theInt=theValue;
-
-		switch(theInt){
+		switch(theValue){
 
 		case 0:
 

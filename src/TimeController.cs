@@ -103,10 +103,7 @@ public class TimeController : MonoBehaviour {
 
 	
 	
-		int tempInt;
-		tempInt = theValue;
-		
-		switch(tempInt){
+		switch(theValue){
 			
 		case 0:
 			
