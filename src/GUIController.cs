@@ -129,9 +129,7 @@ public class GUIController : MonoBehaviour {
 
 			Color tempColorA;
 			tempColorA=firstStyle.normal.textColor;
-			float tempAlphaA;
-			tempAlphaA=timer/appearTime;
-			tempColorA.a=tempAlphaA;
+			tempColorA.a=timer/appearTime;
 			firstStyle.normal.textColor=tempColorA;
 
 
@@ -142,9 +140,7 @@ public class GUIController : MonoBehaviour {
 			
 			Color tempColorB;
 			tempColorB=secondStyle.normal.textColor;
-			float tempAlphaB;
-			tempAlphaB=timer/appearTime;
-			tempColorB.a=tempAlphaB;
+			tempColorB.a=timer/appearTime;
 			secondStyle.normal.textColor=tempColorB;
 
 
@@ -155,9 +151,7 @@ public class GUIController : MonoBehaviour {
 			
 			Color tempColorC;
 			tempColorC=leftStyle.normal.textColor;
-			float tempAlphaC;
-			tempAlphaC=timer/appearTime;
-			tempColorC.a=tempAlphaC;
+			tempColorC.a=timer/appearTime;
 			leftStyle.normal.textColor=tempColorC;
 
 
@@ -167,9 +161,7 @@ public class GUIController : MonoBehaviour {
 			
 			Color tempColorD;
 			tempColorD=rightStyle.normal.textColor;
-			float tempAlphaD;
-			tempAlphaD=timer/appearTime;
-			tempColorD.a=tempAlphaD;
+			tempColorD.a=timer/appearTime;
 			rightStyle.normal.textColor=tempColorD;
 
 
@@ -205,9 +197,7 @@ public class GUIController : MonoBehaviour {
 
 			Color tempColorAa;
 			tempColorAa=firstStyle.normal.textColor;
-			float tempAlphaAa;
-			tempAlphaAa=timer/disappearTime;
-			tempColorAa.a=tempAlphaAa;
+			tempColorAa.a=timer/disappearTime;
 			firstStyle.normal.textColor=tempColorAa;
 
 
@@ -218,9 +208,7 @@ public class GUIController : MonoBehaviour {
 			
 			Color tempColorBb;
 			tempColorBb=secondStyle.normal.textColor;
-			float tempAlphaBb;
-			tempAlphaBb=timer/disappearTime;
-			tempColorBb.a=tempAlphaBb;
+			tempColorBb.a=timer/disappearTime;
 			secondStyle.normal.textColor=tempColorBb;
 
 
@@ -231,9 +219,7 @@ public class GUIController : MonoBehaviour {
 			
 			Color tempColorCc;
 			tempColorCc=leftStyle.normal.textColor;
-			float tempAlphaCc;
-			tempAlphaCc=timer/disappearTime;
-			tempColorCc.a=tempAlphaCc;
+			tempColorCc.a=timer/disappearTime;
 			leftStyle.normal.textColor=tempColorCc;
 
 
@@ -243,9 +229,7 @@ public class GUIController : MonoBehaviour {
 			
 			Color tempColorDd;
 			tempColorDd=rightStyle.normal.textColor;
-			float tempAlphaDd;
-			tempAlphaDd=timer/disappearTime;
-			tempColorDd.a=tempAlphaDd;
+			tempColorDd.a=timer/disappearTime;
 			rightStyle.normal.textColor=tempColorDd;
 
 
@@ -258,18 +242,14 @@ public class GUIController : MonoBehaviour {
 				
 				Color tempColorE;
 				tempColorE=firstStyle.normal.textColor;
-				float tempAlphaE;
-				tempAlphaE=1;
-				tempColorE.a=tempAlphaE;
+				tempColorE.a=1;
 				firstStyle.normal.textColor=tempColorE;
 				
 				
 				
 				Color tempColorF;
 				tempColorF=secondStyle.normal.textColor;
-				float tempAlphaF;
-				tempAlphaF=1;
-				tempColorF.a=tempAlphaF;
+				tempColorF.a=1;
 				secondStyle.normal.textColor=tempColorF;
 				
 				
@@ -278,9 +258,7 @@ public class GUIController : MonoBehaviour {
 				
 				Color tempColorG;
 				tempColorG=leftStyle.normal.textColor;
-				float tempAlphaG;
-				tempAlphaG=1;
-				tempColorG.a=tempAlphaG;
+				tempColorG.a=1;
 				leftStyle.normal.textColor=tempColorG;
 				
 				
@@ -290,9 +268,7 @@ public class GUIController : MonoBehaviour {
 				
 				Color tempColorH;
 				tempColorH=rightStyle.normal.textColor;
-				float tempAlphaH;
-				tempAlphaH=1;
-				tempColorH.a=tempAlphaH;
+				tempColorH.a=1;
 				rightStyle.normal.textColor=tempColorH;
 
 
